@@ -41,7 +41,10 @@ namespace WeatherBar2
             string unit = weather["unitsys"] == "SI" ? "°C" : "°F";
             report.Text = String.Format("{0}\n{1}\n{2}, {3} °F, {4} °C\n{5}\n{6}", weather["location"], weather["datetime"], weather["current_condition"], weather["current_tempf"], weather["current_tempc"], weather["current_humidity"], weather["current_wind"]);
             for (int day = 0; weather.ContainsKey(String.Format("forecast_day{0}_condition", day)); day++)
-                report.Text += String.Format("\n{0}: {1}-{2} {3}, {4}", weather[String.Format("forecast_day{0}_dow", day)], weather[String.Format("forecast_day{0}_low", day)], weather[String.Format("forecast_day{0}_high", day)], unit, weather[String.Format("forecast_day{0}_condition", day)]);
+            {
+                string key = String.Format("forecast_day{0}_", day);
+                report.Text += String.Format("\n{0}: {1}-{2} {3}, {4}", weather[key + "dow"], weather[key + "low"], weather[key + "high"], unit, weather[key + "condition"]);
+            }
             Text = String.Format("{0}: {1} °F, {2}", weather["location"], weather["current_tempf"], weather["current_condition"]);
         }
     }
