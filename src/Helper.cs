@@ -24,7 +24,7 @@ namespace WeatherBar2
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // The default, Prohibit, would throw on a DOCTYPE in the reply; Ignore skips it.
                 settings.DtdProcessing = DtdProcessing.Ignore;
-                using (XmlReader reader = XmlReader.Create(String.Format("http://www.google.com/ig/api?weather={0}", location), settings))
+                using (XmlReader reader = XmlReader.Create(String.Format("http://www.google.com/ig/api?weather={0}", Uri.EscapeDataString(location)), settings))
                     xml.Load(reader);
                 // A problem_cause element marks a place the feed does not know.
                 if (xml.SelectSingleNode("/xml_api_reply/weather/problem_cause") == null)

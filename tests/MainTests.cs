@@ -67,7 +67,7 @@ public class MainTests
         {
             main.Show();
             Assert.Null(Ask(main, "Miami"));
-            Assert.EndsWith("Unknown location.", Ask(main, "Atlantis"));
+            Assert.EndsWith("Unknown location.", Ask(main, "Miami & Atlantis"));
             Assert.Equal("", main.Controls.OfType<Label>().Single().Text);
             Assert.Equal("WeatherBar 2", main.Text);
         }
